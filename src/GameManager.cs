@@ -403,6 +403,7 @@ public class GameManager : MonoBehaviour {
 		Debug.Log("pre game fail");
 		PreLevelFailUI ();
 		isPreLevelFail = true;
+		StartCoroutine ("ClosePrefailPopUpAutomatic");
 		if(!PlayerPrefs.HasKey("UnlockResumes"))
 		{
 		SoundManager.staticscript.LevelFail();
@@ -465,9 +466,9 @@ public class GameManager : MonoBehaviour {
 				LevelFail ();
 			}
 		} else {
-			// Example: 75.4 seconds left shows "1:15".
+			// Example: 75.4 seconds left shows "1:15"; whole seconds only, so 59.6 shows "0:59".
 			float minutes = Mathf.Floor (mf_remainingTime / 60);
-			float seconds = mf_remainingTime % 60;
+			float seconds = Mathf.Floor (mf_remainingTime % 60);
 
 			mtext_timer.text = string.Format ("{0:0}:{1:00}", minutes, seconds);
 		}

@@ -36,6 +36,7 @@ public class LevelFailTween : MonoBehaviour
 		}
 		// Throws if AdManager.instance is missing, unlike GameManager.Start, which checks for it.
 		AdManager.instance.RunActions (AdManager.PageType.LF, LevelSelection.CurrentLevel);
+		StartCoroutine (SlideInPanel (0.5f));
 	}
 
 	void OnDisable ()

@@ -108,6 +108,7 @@ public class LevelSelection : MonoBehaviour
         if (PlayerPrefs.GetInt(StoreManager.LevelsUnlock) >= LevelNo)
         {
             CurrentLevel = LevelNo;
+            StaticVariables.sv_ilevelSelected = LevelNo;
             StaticVariables.sv_sLoadScene = "CarSelection";
             UnityEngine.SceneManagement.SceneManager.LoadScene("LoadScene");
         }

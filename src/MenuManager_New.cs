@@ -289,9 +289,9 @@ public class MenuManager_New : MonoBehaviour {
             CarSelectionUIHandler.staticscript._moneyEarned = PlayerPrefs.GetInt(StaticVariables.sv_iprefMoneyEarned);
             print("in carselection");
         }
-        else if (LevelSelectionManager.staticscript)
+        else if (LevelSelection.Instance)
         {
-            LevelSelectionManager.staticscript.UpdateMoneyText();
+            LevelSelection.Instance.CheckAndShowCoins();
             print("in levelselection");
             
         }

@@ -99,7 +99,7 @@ public class UIInputHandler : MonoBehaviour
                 if(PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels)>=SwipeControl.mee.currentValue+1)
                 {
                     StaticVariables.sv_iInitialLevel=SwipeControl.mee.currentValue+1;
-                    LevelSelectionManager.staticscript.ThemeLoad();
+                    LevelSelection.Instance.ChooseLevel(StaticVariables.sv_iInitialLevel);
                 }
             break;
             case "LevelBack":
@@ -163,10 +163,10 @@ public class UIInputHandler : MonoBehaviour
             break;
             case "LevelStore":
                 Debug.Log("store levelselection");
-                LevelSelectionManager.staticscript.StoreIn();
+                LevelSelection.Instance.OpenStorePage();
             break;
             case "CloseStoreLevel":
-                LevelSelectionManager.staticscript.StoreOut();
+                LevelSelection.Instance._storepage.close();
             break;
             case "UNLOCKCARS":
                 Debug.Log("UNLOCKCARS....");

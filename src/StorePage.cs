@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class StorePage : MonoBehaviour
+{
+	public void Open ()
+	{
+		gameObject.SetActive (true);
+	}
+
+	public void close ()
+	{
+		gameObject.SetActive (false);
+	}
+}
