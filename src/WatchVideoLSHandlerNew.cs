@@ -16,7 +16,7 @@ public class WatchVideoLSHandlerNew : MonoBehaviour
 	public void UpdateStatusOfUnlock (int _level)
 	{
 		char[] _levels = PlayerPrefs.GetString (StaticVariables.sv_LevelSelectionArray).ToCharArray ();
-		if (_level < 1 || _level > _levels.Length) {
+		if (_level > _levels.Length) {
 			return;
 		}
 		_levels [_level - 1] = '1';

@@ -58,9 +58,14 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void HomeGoesToTheMenu ()
+	public void StoreButtonsOpenAndCloseTheStoreAndHomeGoesToTheMenu ()
 	{
 		Open ("LevelSelection");
+		UIInputHandler input = Find<UIInputHandler> ();
+		input.InputRecieved ("LevelStore");
+		Assert.True (LevelSelection.Instance._storepage.gameObject.activeSelf);
+		input.InputRecieved ("CloseStoreLevel");
+		Assert.False (LevelSelection.Instance._storepage.gameObject.activeSelf);
 		LevelSelection.Instance.Home ();
 		Settle ();
 		Assert.Equal ("MenuScene", Host.Scene);

@@ -45,6 +45,7 @@ namespace UnityEngine
 			routines.Clear (); invokes.Clear (); startPending.Clear (); Errors.Clear ();
 			Scene = pendingLoad = null;
 			now = 0; Time.time = 0; Time.frameCount = 0;
+			RenderSettings.ambientLight = default (Color);
 			PlayerPrefs.DeleteAll ();
 			Input.EndFrame ();
 		}
