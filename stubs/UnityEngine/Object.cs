@@ -24,8 +24,9 @@ namespace UnityEngine
 
 		public static void Destroy (Object o)
 		{
+			// A transform goes only with its object.
 			if (o is GameObject go) Host.DestroyObject (go);
-			else if (o is Component c && !(c is Transform) && c) Host.DestroyComponent (c);
+			else if (o is Component c) { if (c && !(c is Transform)) Host.DestroyComponent (c); }
 			else if (o) o.destroyed = true;
 		}
 
