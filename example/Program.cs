@@ -42,7 +42,9 @@ public static class Program
 		string[] parts = tap.Split (':', 2);
 		foreach (GameObject go in Host.Objects.Where (o => o.activeInHierarchy).ToArray ())
 			foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour> ()) {
-				MethodInfo method = script.GetType ().GetMethods ().FirstOrDefault (m => m.Name == parts [0] && m.GetParameters ().Length <= 1);
+				// A button calls a script's own public method; what the store calls after a purchase is no button.
+				MethodInfo method = script.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance)
+					.FirstOrDefault (m => m.Name == parts [0] && m.GetParameters ().Length <= 1 && !m.Name.StartsWith ("PurchaseSuccess"));
 				if (method == null) continue;
 				object[] values = method.GetParameters ().Select (p => parts.Length > 1
 					? Convert.ChangeType (parts [1], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray ();
