@@ -13,7 +13,7 @@ using UnityStandardAssets.Utility;
 /// </summary>
 public static class Scenes
 {
-	public const int CarCount = 10, LevelCount = 15;
+	public const int CarCount = 15, LevelCount = 15;
 
 	public static void Register ()
 	{
@@ -115,11 +115,17 @@ public static class Scenes
 		var ui = canvas.AddComponent<CarSelectionUIHandler> ();
 		canvas.AddComponent<UIInputHandler> ();
 		ui._storepage = Add<StorePage> ("StorePage", canvas, false);
-		ui.mi_costOfCar = new[] { 0, 1000, 2500, 5000, 8000, 12000, 16000, 20000, 25000, 30000 };
+		ui.mi_costOfCar = new[] { 0, 1000, 2500, 5000, 8000, 12000, 16000, 20000, 25000, 30000, 35000, 40000, 45000, 50000, 60000 };
+		ui.script_costPanel = Add<SlideUI> ("CostPanel", canvas);
+		ui.mtext_carCost = Add<Text> ("mtext_carCost", ui.script_costPanel.gameObject);
 		ui.script_unlockAnim = Add<BuyUnlockAnimation> ("Btn_UnlockAllCars", canvas);
 		var cars = Add<CameraHandler> ("CarCamera");
 		cars.carBase = Obj ("CarBase", Obj ("CarBaseParent"));
 		cars.mt_vehicleArray = Enumerable.Range (1, CarCount).Select (i => Obj ("Car" + i, cars.carBase).transform).ToArray ();
+		// The display's own wheels are its direct children; each car's wheel lies deeper.
+		cars.carBase.AddComponent<CarDisplayHandler> ().wheelTransform = new List<Transform> ();
+		for (int i = 1; i <= 4; i++) Obj ("Wheel" + i, cars.carBase).tag = "Wheel";
+		foreach (Transform car in cars.mt_vehicleArray) Obj ("Wheel", car.gameObject).tag = "Wheel";
 		cars.mg_btnChangeGroup = Obj ("ChangeButtons", canvas, false);
 		Obj ("Next", cars.mg_btnChangeGroup);
 		Obj ("Previous", cars.mg_btnChangeGroup);
@@ -187,7 +193,10 @@ public static class Scenes
 		rig.transform.position = new Vector3 (0, 5, -10);
 		rig.gameObject.AddComponent<CameraTouchMovementControl> ().target = car;
 		Add<RCC_Camera> ("RCC Camera");
-		Add<CamFollow> ("Follow Camera").Target = new List<Transform> { Obj ("FollowPoint").transform };
+		// View 0 is moved onto the car each frame; views 1 and 2 ride beside and above it.
+		Add<CamFollow> ("Follow Camera").Target = new List<Transform> { Obj ("FollowPoint").transform, Obj ("SideView", car.gameObject).transform, Obj ("TopView", car.gameObject).transform };
+		car.Find ("SideView").localPosition = new Vector3 (5, 0, 0);
+		car.Find ("TopView").localPosition = new Vector3 (0, 5, 0);
 		Add<FollowTarget> ("MiniMap Camera").target = car;
 		Add<SimpleActivatorMenu> ("CameraSwitch").objects = new[] { camera.gameObject, rig.gameObject };
 		Add<ForcedReset> ("ResetButton");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 9: browsing the cars, buying them and starting the level.</summary>
+/// <summary>Jobs 7 to 9 and 28: browsing the cars, buying them, starting the level and the car display.</summary>
 public class CarSelectionTests : GameTest
 {
 	static CameraHandler Cars { get { return CameraHandler.staticscript; } }
@@ -59,13 +59,14 @@ public class CarSelectionTests : GameTest
 		Assert.False (Named ("Next").activeSelf);
 		Cars.PrevCar ();
 		Assert.True (Named ("Next").activeSelf);
-		Assert.True (Cars.mt_vehicleArray [8].gameObject.activeSelf);
-		Assert.False (Cars.mt_vehicleArray [9].gameObject.activeSelf);
+		Assert.True (Cars.mt_vehicleArray [^2].gameObject.activeSelf);
+		Assert.False (Cars.mt_vehicleArray [^1].gameObject.activeSelf);
 		Assert.True (Ui.mg_buyBtn.activeSelf);
 		for (int i = 2; i < Scenes.CarCount; i++) Cars.PrevCar ();
 		Assert.Equal (1, Cars.CarSelected ());
 		Assert.False (Named ("Previous").activeSelf);
 		Assert.False (Ui.mg_buyBtn.activeSelf);
+		Assert.False (Ui.mtext_carCost.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -110,14 +111,29 @@ public class CarSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void OwningEveryCarReportsAllCarsBought ()
+	public void BuyingTheLastCarWithTheOthersOwnedReportsLastCarAndAllCarsBought ()
 	{
 		Open ("MenuScene");
-		PlayerPrefs.SetString (StaticVariables.sv_prefVehiclesBought, "111111111011111");
-		PlayerPrefs.SetInt (StaticVariables.sv_iprefMoneyEarned, 30000);
+		PlayerPrefs.SetString (StaticVariables.sv_prefVehiclesBought, "111111111111110");
+		PlayerPrefs.SetInt (StaticVariables.sv_iprefMoneyEarned, 60000);
 		Open ("CarSelection");
-		Ui.BuyVehicle (9);
+		for (int i = 1; i < Scenes.CarCount; i++) Cars.NextCar ();
+		Find<UIInputHandler> ().InputRecieved ("BuyCar");
+		Assert.Equal ("111111111111111", Bought);
+		Assert.Equal (0, Coins);
+		Assert.Contains ("LastCarBought", AchievementHandler.staticscript.reports);
 		Assert.Contains ("AllCarsBought", AchievementHandler.staticscript.reports);
+	}
+
+	[Fact]
+	public void TheCarDisplayCollectsItsOwnWheelsAndGoForwardShowsTheChangeButtons ()
+	{
+		OpenWithCoins (0, 0.1f);
+		var display = Find<CarDisplayHandler> ();
+		Assert.Equal (new[] { "Wheel1", "Wheel2", "Wheel3", "Wheel4" }, display.wheelTransform.ConvertAll (wheel => wheel.name));
+		Assert.False (Cars.mg_btnChangeGroup.activeSelf);
+		display.GoForward ();
+		Assert.True (Cars.mg_btnChangeGroup.activeSelf);
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 public class UtilityTests : GameTest
 {
 	[Fact]
-	public void ChaseCamerasCloseInOnTheCarFromBehindAndAboveFasterWithSpeed ()
+	public void ChaseCamerasCloseInOnTheCarFromBehindAndAboveFasterWithSpeedAndChangeCamStepsThroughTheViews ()
 	{
 		Play (1, seconds: 2f);
 		Transform car = Car (1).transform, smooth = Camera.main.transform, follow = Named ("Follow Camera").transform;
@@ -23,6 +23,13 @@ public class UtilityTests : GameTest
 		Host.Advance (0.5f);
 		Assert.True (SmoothGap () < smoothGap / 10);
 		Assert.True (FollowGap () < followGap / 5);
+		var views = Find<CamFollow> ();
+		views.ChangeCam ();
+		Host.Advance (0.5f);
+		Assert.InRange ((follow.position - (views.Target [1].position + new Vector3 (0, 2, -views.offValZ))).magnitude, 0f, 0.1f);
+		views.ChangeCam ();
+		views.ChangeCam ();
+		Assert.Equal (0, views.Index);
 	}
 
 	[Fact]
