@@ -67,7 +67,7 @@ public class ButtonClickAnimation : MonoBehaviour, IPointerUpHandler, IPointerDo
 
 
 		iTween.ScaleTo(mImg_overlay.gameObject, iTween.Hash("x", 1.05f, "y", 1.05f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.ScaleTo(mImg_overlay.gameObject, iTween.Hash("y", 1.0f, "x", 1.0f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.easeOutBack));
+		iTween.ScaleTo(mImg_overlay.gameObject, iTween.Hash("y", 1.0f, "x", 1.0f, "time", 0.5f, "delay", 0.25f, "easetype", iTween.EaseType.easeOutBack));
 
 		// Fades the overlay alpha from 0 up to 0.75 and back to 0 through Fade.
 		iTween.ValueTo(gameObject, iTween.Hash("From", 0, "To", .75f, "OnUpdate", "Fade", "OnUpdateTarget", gameObject, "Time", .5f, "delay", 0, "EaseType", iTween.EaseType.easeInOutSine));

@@ -259,8 +259,8 @@ public bool CarUnlockCheck(int _index)
             else
             {
                 // Coins are deducted only for coin purchases, and only after the bought string has
-                // been saved.
-                PlayerPrefs.SetInt(StaticVariables.sv_iprefMoneyEarned, PlayerPrefs.GetInt(StaticVariables.sv_iprefMoneyEarned) - mi_costOfCar[_index]);
+                // been saved. ADDCOINS also lowers _moneyEarned, which the next purchase checks.
+                StoreManager.ADDCOINS(-mi_costOfCar[_index]);
             }
             
            
@@ -347,8 +347,8 @@ public bool CarUnlockCheck(int _index)
 
 
 		bool _areAllCarsBought = true;
-		// Looks at the flags as they were on entry plus any purchase just made. Every bought last
-		// car triggers LastCarBought once per loop pass.
+		// Looks at the flags as they were on entry plus any purchase just made. A bought last car
+		// triggers LastCarBought once, on the loop's last pass.
 		for(int i = 0; i < tempChar.Length; i = i + 1)
 		{
 			if(tempChar[i] != '1')
@@ -356,7 +356,7 @@ public bool CarUnlockCheck(int _index)
 				_areAllCarsBought = false;
 			}
 
-			if(tempChar[tempChar.Length - 1] == '1')
+			if(i == tempChar.Length - 1 && tempChar[i] == '1')
 			{
 				AchievementHandler.staticscript.LastCarBought();
 			}

@@ -31,6 +31,7 @@ public class FlipCount : MonoBehaviour
 
 		Fliptext.text = FlipName + " +" + FlipCount;
 
+		CancelInvoke ("HideText");
 		Invoke ("HideText", 3f);
 	}
 

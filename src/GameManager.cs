@@ -548,27 +548,30 @@ public class GameManager : MonoBehaviour {
 		// here implement the game start up 
 		if (SavePointHandler._instance.LastSavePointTransform == null) {
 			Application.LoadLevel (Application.loadedLevel);
-		} else {//Checks if there's a trailer
-			if (SavePointHandler._instance.LastSavePointTransformTrailer == null) {
-				//Makes the car kinematic-ish to teleport it in the air
-				RCCCUrrentCar.repairNow = true;
-				// A huge handbrake and zero velocity keep the car from rolling while it is
-				// teleported; UndoingResets releases both after one second.
-				RCCCUrrentCar.handbrakeInput = 1000000;
-				RCCCUrrentCar.GetComponent<Rigidbody> ().velocity = Vector3.zero;
-				Invoke("UndoingResets", 1f);
+		} else {
+			//Makes the car kinematic-ish to teleport it in the air
+			RCCCUrrentCar.repairNow = true;
+			// A huge handbrake and zero velocity keep the car from rolling while it is
+			// teleported; UndoingResets releases both after one second.
+			RCCCUrrentCar.handbrakeInput = 1000000;
+			RCCCUrrentCar.GetComponent<Rigidbody> ().velocity = Vector3.zero;
+			Invoke("UndoingResets", 1f);
 
-				//Movement & location
-				RCCCUrrentCar.transform.position = SavePointHandler._instance.LastSavePointTransform.position;
-				RCCCUrrentCar.transform.rotation = SavePointHandler._instance.LastSavePointTransform.rotation;
-				// Gravity stays off until UndoingResets so the car hangs at the save point rather
-				// than falling through the drop.
-				RCCCUrrentCar.GetComponent<Rigidbody> ().useGravity = false;
-			}
+			//Movement & location
+			RCCCUrrentCar.transform.position = SavePointHandler._instance.LastSavePointTransform.position;
+			RCCCUrrentCar.transform.rotation = SavePointHandler._instance.LastSavePointTransform.rotation;
+			// Gravity stays off until UndoingResets so the car hangs at the save point rather
+			// than falling through the drop.
+			RCCCUrrentCar.GetComponent<Rigidbody> ().useGravity = false;
 		}
 
 		//Checks if there's a trailer
 		if (RCCCUrrentTrailer && RCCCUrrentTrailer.gameObject != null) {
+			//A trailer with its own save point goes back there with the car
+			if (SavePointHandler._instance.LastSavePointTransformTrailer != null) {
+				RCCCUrrentTrailer.transform.position = SavePointHandler._instance.LastSavePointTransformTrailer.position;
+				RCCCUrrentTrailer.transform.rotation = SavePointHandler._instance.LastSavePointTransformTrailer.rotation;
+			}
 			//Angular motion turns into locked, so the trailer won't do weird moves up in the air
 			RCCCUrrentTrailer.angularXMotion = ConfigurableJointMotion.Locked;
 			RCCCUrrentTrailer.angularYMotion = ConfigurableJointMotion.Locked;

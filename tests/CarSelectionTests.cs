@@ -80,6 +80,10 @@ public class CarSelectionTests : GameTest
 		Assert.False (Ui.watchVideoBtn1.activeSelf);
 		Assert.Equal (0, PlayerPrefs.GetInt (StaticVariables.sv_videoCount));
 		Assert.False (Ui.mg_buyBtn.activeSelf);
+		Cars.NextCar ();
+		Find<UIInputHandler> ().InputRecieved ("BuyCar");
+		Assert.Equal ("110000000000000", Bought);
+		Assert.Equal (2000, Coins);
 	}
 
 	[Fact]

@@ -20,12 +20,15 @@ public class FailTests : GameTest
 	}
 
 	[Fact]
-	public void ContinuingPutsTheCarAtTheSavePointHeldForASecondAndStopsTheCountdown ()
+	public void ContinuingPutsTheCarAndTrailerAtTheirSavePointsHeldForASecondAndStopsTheCountdown ()
 	{
 		Play (1, car: 2);
 		var savePoint = new GameObject ("SavePoint").transform;
 		savePoint.position = new Vector3 (5, 6, 7);
 		SavePointHandler._instance.LastSavePointTransform = savePoint;
+		var trailerPoint = new GameObject ("TrailerSavePoint").transform;
+		trailerPoint.position = new Vector3 (5, 6, 3);
+		SavePointHandler._instance.LastSavePointTransformTrailer = trailerPoint;
 		Game.checkLevelFailVideo = true;
 		Game.PreLevelFail ();
 		Host.Advance (0.5f);
@@ -34,6 +37,7 @@ public class FailTests : GameTest
 		var joint = Game.mg_playerCarArrayTrailer [1].GetComponent<ConfigurableJoint> ();
 		Assert.False (Game.mg_preLevelFailUI.activeSelf);
 		Assert.Equal (savePoint.position, car.transform.position);
+		Assert.Equal (trailerPoint.position, joint.transform.position);
 		Assert.False (car.GetComponent<Rigidbody> ().useGravity);
 		Assert.Equal (1000000f, car.handbrakeInput);
 		Assert.Equal (ConfigurableJointMotion.Locked, joint.angularXMotion);

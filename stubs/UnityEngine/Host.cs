@@ -186,6 +186,11 @@ namespace UnityEngine
 			invokes.Add (new Call { owner = owner, method = method, due = now + delay });
 		}
 
+		internal static void CancelInvoke (MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll (i => i.owner == (object)owner && i.method == method);
+		}
+
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo> ();
 
 		/// <summary>The instance method of that name and parameter count, private ones too, as the engine finds messages.</summary>

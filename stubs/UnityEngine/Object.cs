@@ -135,6 +135,7 @@ namespace UnityEngine
 
 		public void StopCoroutine (string methodName) { Host.StopRoutines (this, methodName); }
 		public void Invoke (string methodName, float time) { Host.AddInvoke (this, methodName, time); }
+		public void CancelInvoke (string methodName) { Host.CancelInvoke (this, methodName); }
 		public static void print (object message) { Debug.Log (message); }
 	}
 
