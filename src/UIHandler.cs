@@ -101,9 +101,9 @@ public class UIHandler : MonoBehaviour
 			// The cash is 500 plus a per-star rate times the selected level. For example, 2 stars
 			// on level 3 gives 500 + 275 * 3 = 1325. A star value outside 1 to 3 keeps the
 			// previous _cashValue.
-			if(_starValue == 1)	_cashValue = (int) (500 + (125 * StaticVariables.sv_ilevelSelected));
-			else if(_starValue == 2) _cashValue = (int) (500 + (275 * StaticVariables.sv_ilevelSelected));
-			else if(_starValue == 3) _cashValue = (int) (500 + (425 * StaticVariables.sv_ilevelSelected));
+			if(_starValue == 1)	_cashValue = 500 + 125 * StaticVariables.sv_ilevelSelected;
+			else if(_starValue == 2) _cashValue = 500 + 275 * StaticVariables.sv_ilevelSelected;
+			else if(_starValue == 3) _cashValue = 500 + 425 * StaticVariables.sv_ilevelSelected;
 
 			// The total is saved before the count-up, so the displayed balance already includes
 			// this award.
@@ -223,7 +223,7 @@ public class UIHandler : MonoBehaviour
 
 	private void ShowCashText(int _value) 
 	{
-		mtext_cashEarned.text = (_value).ToString ();
+		mtext_cashEarned.text = _value.ToString ();
 		mtext_playerMoney.text = PlayerPrefs.GetInt (StaticVariables.sv_iprefMoneyEarned).ToString ();
 	}
 
