@@ -93,8 +93,6 @@ public class CamSmooth : MonoBehaviour {
         distance = Mathf.Lerp(5f, 10f, 2 * Time.deltaTime);
 
         transform.position = Vector3.Lerp(transform.position, player.transform.position, 5 * Time.deltaTime);
-        Vector3 dirction = player.transform.position - transform.position;
-        Vector3 rotation = Quaternion.LookRotation(dirction).eulerAngles;
         transform.LookAt(player.transform);
     }
 

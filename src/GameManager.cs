@@ -348,8 +348,6 @@ public class GameManager : MonoBehaviour {
 		StaticVariables.enum_GameState = e_GameState.LevelComplete;
 
 		if (script_levelData.enum_missionType == e_MissionType.Crash) {
-			float minutes = Mathf.Floor (mf_playTime / 60);
-			float seconds = mf_playTime % 60;
 			UIHandler.staticscript.LevelCompleteUI (1);
 		}
 
