@@ -107,15 +107,15 @@ public class CarSelectionUIHandler : MonoBehaviour
 		}
            
         // Shows the stored video count for each of the nine video-unlockable cars.
-        countText.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount);
-        countText1.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount2);
-        countText2.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount3);
-        countText3.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount4);
-        countText4.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount5);
-        countText5.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount6);
-        countText6.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount7);
-        countText7.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount8);
-        countText8.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.sv_videoCount9);
+        countText.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount).ToString();
+        countText1.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount2).ToString();
+        countText2.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount3).ToString();
+        countText3.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount4).ToString();
+        countText4.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount5).ToString();
+        countText5.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount6).ToString();
+        countText6.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount7).ToString();
+        countText7.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount8).ToString();
+        countText8.text = PlayerPrefs.GetInt(StaticVariables.sv_videoCount9).ToString();
 
         StaticVariables.mCurrentScene = e_SCENE_STATE.CarSelection;
 
@@ -183,25 +183,14 @@ public class CarSelectionUIHandler : MonoBehaviour
     #endregion
     public void CarCost(int _index)
 	{
-		int a = 0;
-		// Animates the price up from the previous car's cost. For index 0 it starts from 0, and a
-		// = 1 keeps mi_costOfCar[a - 1] in range.
-		if(_index == 0)
-		{
-			a = 1;
-		}
-		else
-		{
-			a = _index;
-		}
-
 		// Owned cars and car 0 show no price or buy button.
 		if(CarUnlockCheck(_index))
 		{
 			return;
 		}
 
-		iTween.ValueTo(gameObject, iTween.Hash("from", _index == 0 ? 0 : mi_costOfCar[a-1], "to", mi_costOfCar[_index], "time", 0.5f, "delay", 0.12f, "onupdatetarget", gameObject, "onupdate", "CostShow", "easeType", iTween.EaseType.linear));
+		// Animates the price up from the previous car's cost. For index 0 it starts from 0.
+		iTween.ValueTo(gameObject, iTween.Hash("from", _index == 0 ? 0 : mi_costOfCar[_index-1], "to", mi_costOfCar[_index], "time", 0.5f, "delay", 0.12f, "onupdatetarget", gameObject, "onupdate", "CostShow", "easeType", iTween.EaseType.linear));
 	}
 
 	void CostShow(int _value)
