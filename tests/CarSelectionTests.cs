@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 9 and 28: browsing the cars, buying them, starting the level and the car display.</summary>
+/// <summary>Browsing the cars, buying them, starting the level and the car display.</summary>
 public class CarSelectionTests : GameTest
 {
 	static CameraHandler Cars { get { return CameraHandler.staticscript; } }

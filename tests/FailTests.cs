@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 and 17: the pre-fail popup, continuing, and the level fail screen.</summary>
+/// <summary>The pre-fail popup, continuing, and the level fail screen.</summary>
 public class FailTests : GameTest
 {
 	static GameManager Game { get { return GameManager.staticscript; } }

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 18 to 21: pause, in-game messages, the scene buttons and button feedback.</summary>
+/// <summary>Pause, in-game messages, the scene buttons and button feedback.</summary>
 public class InGameUiTests : GameTest
 {
 	static UIHandler Ui { get { return UIHandler.staticscript; } }

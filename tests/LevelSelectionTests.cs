@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: the level selection screen and choosing a level.</summary>
+/// <summary>The level selection screen and choosing a level.</summary>
 public class LevelSelectionTests : GameTest
 {
 	static Image Lock (int level) { return Named ("Level" + level).GetComponentInChildren<Text> ().GetComponentInChildren<Image> (); }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 15: a level's setup, start, tutorial, missions and completion.</summary>
+/// <summary>A level's setup, start, tutorial, missions and completion.</summary>
 public class LevelTests : GameTest
 {
 	static GameManager Game { get { return GameManager.staticscript; } }

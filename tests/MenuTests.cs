@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: the main menu, daily bonus, menu buttons and coins.</summary>
+/// <summary>The main menu, daily bonus, menu buttons and coins.</summary>
 public class MenuTests : GameTest
 {
 	static UIInputHandler Input { get { return Find<UIInputHandler> (); } }

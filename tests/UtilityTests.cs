@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-/// <summary>Jobs 22 to 27: cameras, gear toggles, the event system, resets, the camera switch and the bob.</summary>
+/// <summary>Cameras, gear toggles, the event system, resets, the camera switch and the bob.</summary>
 public class UtilityTests : GameTest
 {
 	[Fact]
